@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using tvMate.Model;
+using tvMate.Search;
+
+namespace tvMate.Test
+{
+	public class ShowGenerator
+	{
+		static Random _random = new Random();
+
+		public List<Show> ListShows()
+		{
+			return new List<Show> { };
+		}
+
+		public Show GetByIndex(int index)
+		{
+			return ListShows()[index];
+		}
+
+		public static List<Show> Generate(int i)
+        {
+			var showGenerator = new List<Show>();
+			var popularShows = SearchAllShows.ListAllShows();
+			for (int j = 0; j < i; j++)
+			{
+				var randomShow = popularShows[_random.Next(0, popularShows.Count - 1)];
+				while (showGenerator.Any(s => s.Name == randomShow.Name))
+				{
+					randomShow = popularShows[_random.Next(0, popularShows.Count - 1)];
+				}
+				var show = new Show
+				{
+					Name = randomShow.Name,
+					Episode = 0,
+					Season = 1,
+					TvMazeId = randomShow.TvMazeId,
+					TvRageId = randomShow.TvRageId,
+					Id = Guid.NewGuid()
+				};
+				showGenerator.Add(show);
+            }
+			return showGenerator.OrderBy(x => x.Name).ToList();
+        }
+    }
+}
