@@ -26,10 +26,10 @@ namespace tvMate.Test
 			var popularShows = SearchAllShows.ListAllShows();
 			for (int j = 0; j < i; j++)
 			{
-				var randomShow = popularShows[_random.Next(0, popularShows.Count - 1)];
+				var randomShow = popularShows[_random.Next(0, popularShows.Count)];
 				while (showGenerator.Any(s => s.Name == randomShow.Name))
 				{
-					randomShow = popularShows[_random.Next(0, popularShows.Count - 1)];
+					randomShow = popularShows[_random.Next(0, popularShows.Count)];
 				}
 				var show = new Show
 				{
