@@ -12,12 +12,14 @@ namespace tvMate.Service
 
 		private static string _showSearchDatabaseFile;
 		private static string _showSearchDatabaseTempFile;
+		private static string _showSearchDatabaseUrl;
 		private static object _lock = new object();
 
 		static SearchDatabaseDownloader()
 		{
 			_showSearchDatabaseFile = Path.Combine(CacheHelper.CacheDirectory, "AllShows.txt");
 			_showSearchDatabaseTempFile = Path.Combine(CacheHelper.CacheDirectory, "temp_AllShows.txt");
+			_showSearchDatabaseUrl = Environment.GetEnvironmentVariable("TVMATE_SEARCH_DATABASE_URL") ?? "http://epguides.com/common/allshows.txt";
 		}
 
 		public static void Init()
@@ -61,7 +63,7 @@ namespace tvMate.Service
 			{
 				Log.Info("downloader", "search database download started");
 				client.DownloadProgressChanged += (sender, args) => updateProgress(args.ProgressPercentage);
-				client.DownloadFileAsync(new Uri("http://epguides.com/common/allshows.txt"), _showSearchDatabaseTempFile);
+				client.DownloadFileAsync(new Uri(_showSearchDatabaseUrl), _showSearchDatabaseTempFile);
 				client.DownloadFileCompleted += (sender, args) =>
 				{
 					if (args.Error == null)
@@ -87,7 +89,7 @@ namespace tvMate.Service
 				Log.Info("downloader", "search database download started");
 				try
                 {
-					client.DownloadFile(new Uri("http://epguides.com/common/allshows.txt"), _showSearchDatabaseTempFile);
+					client.DownloadFile(new Uri(_showSearchDatabaseUrl), _showSearchDatabaseTempFile);
 					Log.Info("downloader", "search database download finished");
 					
 					if (File.Exists(_showSearchDatabaseTempFile) && new FileInfo(_showSearchDatabaseTempFile).Length > 0)
