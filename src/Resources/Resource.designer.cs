@@ -20,12 +20,21 @@ namespace tvMate
 		public partial class Id
 		{
 			
+			// aapt resource value: 0x7F030001
+			public const int results = 2130903041;
+			
+			// aapt resource value: 0x7F030000
+			public const int search = 2130903040;
+			
 			// aapt resource value: 0x7F030002
 			public const int title = 2130903042;
 		}
 		
 		public partial class Layout
 		{
+			
+			// aapt resource value: 0x7F020000
+			public const int activity_search = 2130837504;
 			
 			// aapt resource value: 0x7F020001
 			public const int search_result = 2130837505;

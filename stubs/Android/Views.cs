@@ -143,6 +143,20 @@ namespace Android.Widget
 			}
 		}
 	}
+
+	public class EditText : TextView
+	{
+		public EditText(Context context) : base(context)
+		{
+		}
+	}
+
+	public class LinearLayout : ViewGroup
+	{
+		public LinearLayout(Context context) : base(context)
+		{
+		}
+	}
 }
 
 namespace AndroidX.RecyclerView.Widget
