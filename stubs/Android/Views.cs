@@ -76,8 +76,8 @@ namespace Android.Views
 	public class LayoutInflater
 	{
 		private static readonly XNamespace AndroidNamespace = "http://schemas.android.com/apk/res/android";
+		private static Type _resource;
 		private readonly Context _context;
-		private Type _resource;
 
 		private LayoutInflater(Context context)
 		{
@@ -91,8 +91,11 @@ namespace Android.Views
 
 		public View Inflate(int resource, ViewGroup root, bool attachToRoot)
 		{
-			var app = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetCustomAttribute<ResourceDesignerAttribute>()?.IsApplication == true);
-			_resource = app.GetType(app.GetCustomAttribute<ResourceDesignerAttribute>().FullName);
+			if (_resource == null)
+			{
+				var app = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetCustomAttribute<ResourceDesignerAttribute>()?.IsApplication == true);
+				_resource = app.GetType(app.GetCustomAttribute<ResourceDesignerAttribute>().FullName);
+			}
 			var name = _resource.GetNestedType("Layout").GetFields().First(f => (int)f.GetValue(null) == resource).Name;
 			var view = Create(XElement.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "layout", name + ".xml")));
 			if (attachToRoot)
