@@ -1,6 +1,7 @@
 // Stand-in for Android.App and Android.OS on this machine, which has no Android: just what tvMate's activity and its host call.
 using System;
 using System.Reflection;
+using System.Threading;
 using Android.Content;
 using Android.OS;
 using Android.Views;
@@ -49,9 +50,22 @@ namespace Android.App
 
 	public class Instrumentation : Java.Lang.Object
 	{
+		// Android runs OnCreate on its main thread, whose SynchronizationContext keeps what is posted to it (a download's
+		// progress and completion) in order; here what OnCreate's work posts runs at once, in order, where it is posted.
 		public void CallActivityOnCreate(Activity activity, Bundle icicle)
 		{
+			var previous = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(new InOrderContext());
 			activity.OnCreate(icicle);
+			SynchronizationContext.SetSynchronizationContext(previous);
+		}
+
+		private sealed class InOrderContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				d(state);
+			}
 		}
 	}
 }
