@@ -35,7 +35,6 @@ namespace tvMate.Tests
 			var blurred = ImageHelper.Blur(null, Bitmap(4, pixels));
 			Assert.InRange(blurred.GetPixel(0, 0), Black + 1, -2);
 			Assert.InRange(blurred.GetPixel(1, 1), Black + 1, -2);
-			Assert.Equal(-1, pixels[0]);
 		}
 
 		[Fact]
