@@ -26,6 +26,10 @@ namespace tvMate.Util
             theIntrinsic.SetInput(tmpIn);
             theIntrinsic.ForEach(tmpOut);
             tmpOut.CopyTo(outputBitmap);
+            tmpIn.Destroy();
+            tmpOut.Destroy();
+            theIntrinsic.Destroy();
+            rs.Destroy();
 
             return outputBitmap;
         }

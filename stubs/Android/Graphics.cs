@@ -87,6 +87,10 @@ namespace Android.Renderscripts
 		{
 			return new RenderScript();
 		}
+
+		public void Destroy()
+		{
+		}
 	}
 
 	public class Element : Java.Lang.Object
@@ -110,6 +114,11 @@ namespace Android.Renderscripts
 		{
 			Bitmap.Pixels.CopyTo(bitmap.Pixels, 0);
 		}
+
+		public void Destroy()
+		{
+			Bitmap = null;
+		}
 	}
 
 	public class ScriptIntrinsicBlur : Java.Lang.Object
@@ -130,6 +139,11 @@ namespace Android.Renderscripts
 		public void SetInput(Allocation input)
 		{
 			_input = input;
+		}
+
+		public void Destroy()
+		{
+			_input = null;
 		}
 
 		// Each output pixel is the mean of each channel over the square of the radius around it, clamped at the edges.
