@@ -63,7 +63,6 @@ namespace tvMate.Service
 			{
 				Log.Info("downloader", "search database download started");
 				client.DownloadProgressChanged += (sender, args) => updateProgress(args.ProgressPercentage);
-				client.DownloadFileAsync(new Uri(_showSearchDatabaseUrl), _showSearchDatabaseTempFile);
 				client.DownloadFileCompleted += (sender, args) =>
 				{
 					if (args.Error == null)
@@ -79,6 +78,7 @@ namespace tvMate.Service
 					}
 					downloadComplete(args.Error);
 				};
+				client.DownloadFileAsync(new Uri(_showSearchDatabaseUrl), _showSearchDatabaseTempFile);
 			}
 		}
 
