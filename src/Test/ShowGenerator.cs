@@ -24,7 +24,7 @@ namespace tvMate.Test
         {
 			var showGenerator = new List<Show>();
 			var popularShows = SearchAllShows.ListAllShows();
-			for (int j = 0; j < i; j++)
+			for (int j = 0; j < Math.Min(i, popularShows.Select(s => s.Name).Distinct().Count()); j++)
 			{
 				var randomShow = popularShows[_random.Next(0, popularShows.Count)];
 				while (showGenerator.Any(s => s.Name == randomShow.Name))
