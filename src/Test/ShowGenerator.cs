@@ -24,7 +24,8 @@ namespace tvMate.Test
         {
 			var showGenerator = new List<Show>();
 			var popularShows = SearchAllShows.ListAllShows();
-			for (int j = 0; j < Math.Min(i, popularShows.Select(s => s.Name).Distinct().Count()); j++)
+			var distinctNames = popularShows.Select(s => s.Name).Distinct().Count();
+			for (int j = 0; j < Math.Min(i, distinctNames); j++)
 			{
 				var randomShow = popularShows[_random.Next(0, popularShows.Count)];
 				while (showGenerator.Any(s => s.Name == randomShow.Name))
