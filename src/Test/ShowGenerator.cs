@@ -20,15 +20,15 @@ namespace tvMate.Test
 			return ListShows()[index];
 		}
 
-		public static List<Show> Generate(int i)
+		public static List<Show> Generate(int count)
         {
-			var showGenerator = new List<Show>();
+			var shows = new List<Show>();
 			var popularShows = SearchAllShows.ListAllShows();
 			var distinctNames = popularShows.Select(s => s.Name).Distinct().Count();
-			for (int j = 0; j < Math.Min(i, distinctNames); j++)
+			for (int j = 0; j < Math.Min(count, distinctNames); j++)
 			{
 				var randomShow = popularShows[_random.Next(0, popularShows.Count)];
-				while (showGenerator.Any(s => s.Name == randomShow.Name))
+				while (shows.Any(s => s.Name == randomShow.Name))
 				{
 					randomShow = popularShows[_random.Next(0, popularShows.Count)];
 				}
@@ -41,9 +41,9 @@ namespace tvMate.Test
 					TvRageId = randomShow.TvRageId,
 					Id = Guid.NewGuid()
 				};
-				showGenerator.Add(show);
+				shows.Add(show);
             }
-			return showGenerator.OrderBy(x => x.Name).ToList();
+			return shows.OrderBy(x => x.Name).ToList();
         }
     }
 }
