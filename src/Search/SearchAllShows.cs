@@ -70,12 +70,12 @@ namespace tvMate.Search
 
 		private static IEnumerable<string[]> ReadRecords(IEnumerable<string> lines)
 		{
-			foreach (var l in lines.Skip(0))
+			foreach (var l in lines)
             {
 	                var pattern = new Regex("((?<=\\\")[^\\\"]*(?=\\\"(,|$)+)|(?<=,|^)[^,\\\"]*(?=,|$))", RegexOptions.Compiled);
 	                if (pattern.IsMatch(l))
 	                {
-						yield return pattern.Matches(l).Cast<Match>().Select((match => match.Value.TrimStart(',').Trim())).ToArray();
+						yield return pattern.Matches(l).Select(match => match.Value.TrimStart(',').Trim()).ToArray();
 	                }
             }
 		}

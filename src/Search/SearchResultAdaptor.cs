@@ -20,7 +20,7 @@ namespace tvMate.Search
 		public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
 		{
 			var showViewHolder = (SearchResultViewHolder)holder;
-            if ((_results[position].Country == null && _results[position].Network == null))
+            if (_results[position].Country == null && _results[position].Network == null)
             {
 				showViewHolder.Title.Text = _results[position].Name;
             }
