@@ -19,15 +19,15 @@ namespace tvMate.Search
 				return Enumerable.Empty<ShowSearchResult>().ToList();
 			}
 
-			return SearchShowsV2(searchText);
+			return SearchShows(searchText);
 		}
 
 		public static List<ShowSearchResult> ListAllShows()
 		{
-            return SearchShowsV2("2016");
+            return SearchShows("2016");
         }
 
-		private static List<ShowSearchResult> SearchShowsV2(string searchText)
+		private static List<ShowSearchResult> SearchShows(string searchText)
 		{
 			if (_allShowData == null || !_allShowData.Any())
 			{
